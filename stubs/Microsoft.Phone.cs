@@ -37,9 +37,9 @@ namespace Microsoft.Phone.Controls
         /// <summary>The frame the app made last; the phone navigates it to the start page.</summary>
         internal static PhoneApplicationFrame Created { get; set; }
 
-        public PhoneApplicationPage Content { get; private set; }
+        internal PhoneApplicationPage Content { get; private set; }
 
-        public bool CanGoBack
+        internal bool CanGoBack
         {
             get { return backStack.Count > 0; }
         }
@@ -67,7 +67,7 @@ namespace Microsoft.Phone.Controls
             return true;
         }
 
-        public void GoBack()
+        internal void GoBack()
         {
             Show(backStack.Pop());
         }

@@ -215,16 +215,15 @@ namespace Microsoft.Xna.Framework.Content
     public class ContentManager
     {
         readonly Dictionary<string, object> loaded = new Dictionary<string, object>();
+        readonly string rootDirectory;
 
         public ContentManager(IServiceProvider serviceProvider, string rootDirectory)
         {
-            RootDirectory = rootDirectory;
+            this.rootDirectory = rootDirectory;
         }
 
-        public string RootDirectory { get; set; }
-
         /// <summary>
-        /// Reads RootDirectory/assetName.png for a Texture2D or .spritefont for a SpriteFont, from
+        /// Reads rootDirectory/assetName.png for a Texture2D or .spritefont for a SpriteFont, from
         /// the app's folder; a name loaded again gives the same object.
         /// </summary>
         public T Load<T>(string assetName)
@@ -233,7 +232,7 @@ namespace Microsoft.Xna.Framework.Content
             if (!loaded.TryGetValue(assetName, out asset))
             {
                 bool texture = typeof(T) == typeof(Texture2D);
-                string file = Path.Combine(AppContext.BaseDirectory, RootDirectory, assetName + (texture ? ".png" : ".spritefont"));
+                string file = Path.Combine(AppContext.BaseDirectory, rootDirectory, assetName + (texture ? ".png" : ".spritefont"));
                 if (!File.Exists(file))
                     throw new ContentLoadException("Error loading \"" + assetName + "\". File not found.");
                 asset = texture ? (object)new Texture2D { Name = assetName } : new SpriteFont();
