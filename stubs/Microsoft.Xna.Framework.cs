@@ -59,32 +59,22 @@ namespace Microsoft.Xna.Framework
         }
     }
 
+    /// <summary>Nothing is rendered, so a color carries no value.</summary>
     public struct Color
     {
-        public byte R;
-        public byte G;
-        public byte B;
-
-        Color(byte r, byte g, byte b)
-        {
-            R = r;
-            G = g;
-            B = b;
-        }
-
         public static Color CornflowerBlue
         {
-            get { return new Color(100, 149, 237); }
+            get { return new Color(); }
         }
 
         public static Color White
         {
-            get { return new Color(255, 255, 255); }
+            get { return new Color(); }
         }
 
         public static Color Blue
         {
-            get { return new Color(0, 0, 255); }
+            get { return new Color(); }
         }
     }
 

@@ -186,7 +186,7 @@ namespace Microsoft.Phone
             {
                 if (ex is TargetInvocationException && ex.InnerException != null)
                     ex = ex.InnerException;
-                var e = new ApplicationUnhandledExceptionEventArgs(ex, false);
+                var e = new ApplicationUnhandledExceptionEventArgs();
                 Application.Current.OnUnhandledException(e);
                 if (!e.Handled)
                 {
