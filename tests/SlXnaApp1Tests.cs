@@ -40,6 +40,12 @@ namespace Tests
             return "tap " + ((cell - 1) % 3 * 160 + 80) + " " + ((cell - 1) / 3 * 160 + 80);
         }
 
+        /// <summary>A tap in the cell, that many pixels from its centre towards the cell beside it.</summary>
+        static string Tap(int cell, int beside, int pixels)
+        {
+            return "tap " + ((cell - 1) % 3 * 160 + 80 + ((beside - 1) % 3 - (cell - 1) % 3) * pixels) + " " + ((cell - 1) / 3 * 160 + 80 + ((beside - 1) / 3 - (cell - 1) / 3) * pixels);
+        }
+
         /// <summary>
         /// The cells to tap to solve the board: each tile's home is the cell of its number, the
         /// blank (baby10) goes to the last cell. Null when the shuffle can't be solved (parity).
@@ -131,6 +137,15 @@ namespace Tests
 
             Assert.Equal(moved, Board(phone.Send(OffBoard)));
             Assert.Equal("2", Count(phone.Screen));
+
+            // A tap 10 pixels from the border of the blank's cell, or on that border, is one tap on one
+            // cell: the blank ends in the cell tapped, beside the blank or its own.
+            int next = moved.Keys.First(c => Distance(c, beside) == 1);
+            int high = Math.Max(next, beside), low = Math.Min(next, beside);
+            Assert.Equal("baby10", Board(phone.Send(Tap(high, low, 70)))[high]);
+            Assert.Equal("3", Count(phone.Screen));
+            phone.Send(Tap(high, low, 80));
+            Assert.Equal("4", Count(phone.Screen));
         }
 
         [Fact]

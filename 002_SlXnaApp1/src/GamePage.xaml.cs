@@ -18,7 +18,7 @@ namespace SlXnaApp1
 {
     public partial class GamePage : PhoneApplicationPage
     {
-        private const float TAP_TOLERANCE = 20f;
+        private const float TAP_TOLERANCE = 0f;
         ContentManager contentManager; 
         GameTimer timer;
         SpriteBatch spriteBatch; 
@@ -299,6 +299,7 @@ namespace SlXnaApp1
                     ChanegPT(ref ptTexture1, ref ptTexture2);
                 if (ptTexture4.Name == "baby10")
                     ChanegPT(ref ptTexture1, ref ptTexture4);
+                return;
             }
             BoundingBox box2 = new BoundingBox(
                   new Vector3(Position2.X, Position2.Y, 0),
@@ -312,6 +313,7 @@ namespace SlXnaApp1
                     ChanegPT(ref ptTexture2, ref ptTexture3);
                 if (ptTexture5.Name == "baby10")
                     ChanegPT(ref ptTexture2, ref ptTexture5);
+                return;
             }
             BoundingBox box3 = new BoundingBox(
                   new Vector3(Position3.X, Position3.Y, 0),
@@ -323,6 +325,7 @@ namespace SlXnaApp1
                     ChanegPT(ref ptTexture3, ref ptTexture2);
                 if (ptTexture6.Name == "baby10")
                     ChanegPT(ref ptTexture3, ref ptTexture6);
+                return;
             }
             BoundingBox box4 = new BoundingBox(
                 new Vector3(Position4.X, Position4.Y, 0),
@@ -336,6 +339,7 @@ namespace SlXnaApp1
                     ChanegPT(ref ptTexture4, ref ptTexture5);
                 if (ptTexture7.Name == "baby10")
                     ChanegPT(ref ptTexture4, ref ptTexture7);
+                return;
             }
             BoundingBox box5 = new BoundingBox(
                 new Vector3(Position5.X, Position5.Y, 0),
@@ -351,6 +355,7 @@ namespace SlXnaApp1
                     ChanegPT(ref ptTexture5, ref ptTexture6);
                 if (ptTexture8.Name == "baby10")
                     ChanegPT(ref ptTexture5, ref ptTexture8);
+                return;
             }
             BoundingBox box6 = new BoundingBox(
                   new Vector3(Position6.X, Position6.Y, 0),
@@ -364,6 +369,7 @@ namespace SlXnaApp1
                     ChanegPT(ref ptTexture6, ref ptTexture5);
                 if (ptTexture9.Name == "baby10")
                     ChanegPT(ref ptTexture6, ref ptTexture9);
+                return;
             }
             BoundingBox box7 = new BoundingBox(
             new Vector3(Position7.X, Position7.Y, 0),
@@ -377,6 +383,7 @@ namespace SlXnaApp1
                     ChanegPT(ref ptTexture7, ref ptTexture8);
                 if (ptTexture10.Name == "baby10")
                     ChanegPT(ref ptTexture7, ref ptTexture10);
+                return;
             }
             BoundingBox box8 = new BoundingBox(
                   new Vector3(Position8.X, Position8.Y, 0),
@@ -390,6 +397,7 @@ namespace SlXnaApp1
                     ChanegPT(ref ptTexture8, ref ptTexture5);
                 if (ptTexture9.Name == "baby10")
                     ChanegPT(ref ptTexture8, ref ptTexture9);
+                return;
             }
             BoundingBox box9 = new BoundingBox(
              new Vector3(Position9.X, Position9.Y, 0),
@@ -401,6 +409,7 @@ namespace SlXnaApp1
                     ChanegPT(ref ptTexture9, ref ptTexture8);
                 if (ptTexture6.Name == "baby10")
                     ChanegPT(ref ptTexture9, ref ptTexture6);
+                return;
             }
             BoundingBox box10 = new BoundingBox(
             new Vector3(Position10.X, Position10.Y, 0),
@@ -410,6 +419,7 @@ namespace SlXnaApp1
                 RunCount++;
                 if (ptTexture7.Name == "baby10")
                    ChanegPT(ref ptTexture10, ref ptTexture7);
+                return;
             }
             BoundingBox box11 = new BoundingBox(
               new Vector3(Position11.X, Position11.Y, 0),
@@ -441,6 +451,7 @@ namespace SlXnaApp1
                     ChanegPT(ref ptTexture121, ref ptTexture122);
                 if (ptTexture124.Name == "baby10")
                     ChanegPT(ref ptTexture121, ref ptTexture124);
+                return;
             }
             BoundingBox box2 = new BoundingBox(
                   new Vector3(Position2.X, Position2.Y, 0),
@@ -454,6 +465,7 @@ namespace SlXnaApp1
                     ChanegPT(ref ptTexture122, ref ptTexture123);
                 if (ptTexture125.Name == "baby10")
                     ChanegPT(ref ptTexture122, ref ptTexture125);
+                return;
             }
             BoundingBox box3 = new BoundingBox(
                   new Vector3(Position3.X, Position3.Y, 0),
@@ -465,6 +477,7 @@ namespace SlXnaApp1
                     ChanegPT(ref ptTexture123, ref ptTexture122);
                 if (ptTexture126.Name == "baby10")
                     ChanegPT(ref ptTexture123, ref ptTexture126);
+                return;
             }
             BoundingBox box4 = new BoundingBox(
                 new Vector3(Position4.X, Position4.Y, 0),
@@ -478,6 +491,7 @@ namespace SlXnaApp1
                     ChanegPT(ref ptTexture124, ref ptTexture125);
                 if (ptTexture127.Name == "baby10")
                     ChanegPT(ref ptTexture124, ref ptTexture127);
+                return;
             }
             BoundingBox box5 = new BoundingBox(
                 new Vector3(Position5.X, Position5.Y, 0),
@@ -493,6 +507,7 @@ namespace SlXnaApp1
                     ChanegPT(ref ptTexture125, ref ptTexture126);
                 if (ptTexture128.Name == "baby10")
                     ChanegPT(ref ptTexture125, ref ptTexture128);
+                return;
             }
             BoundingBox box6 = new BoundingBox(
                   new Vector3(Position6.X, Position6.Y, 0),
@@ -506,6 +521,7 @@ namespace SlXnaApp1
                     ChanegPT(ref ptTexture126, ref ptTexture125);
                 if (ptTexture129.Name == "baby10")
                     ChanegPT(ref ptTexture126, ref ptTexture129);
+                return;
             }
             BoundingBox box7 = new BoundingBox(
             new Vector3(Position7.X, Position7.Y, 0),
@@ -519,6 +535,7 @@ namespace SlXnaApp1
                     ChanegPT(ref ptTexture127, ref ptTexture128);
                 if (ptTexture1210.Name == "baby10")
                     ChanegPT(ref ptTexture127, ref ptTexture1210);
+                return;
             }
             BoundingBox box8 = new BoundingBox(
                   new Vector3(Position8.X, Position8.Y, 0),
@@ -534,6 +551,7 @@ namespace SlXnaApp1
                     ChanegPT(ref ptTexture128, ref ptTexture129);
                 if (ptTexture1211.Name == "baby10")
                     ChanegPT(ref ptTexture128, ref ptTexture1211);
+                return;
             }
             BoundingBox box9 = new BoundingBox(
              new Vector3(Position9.X, Position9.Y, 0),
@@ -547,6 +565,7 @@ namespace SlXnaApp1
                     ChanegPT(ref ptTexture129, ref ptTexture126);
                 if (ptTexture1212.Name == "baby10")
                     ChanegPT(ref ptTexture129, ref ptTexture1212);
+                return;
             }
             BoundingBox box10 = new BoundingBox(
             new Vector3(Position10.X, Position10.Y, 0),
@@ -558,6 +577,7 @@ namespace SlXnaApp1
                     ChanegPT(ref ptTexture1210, ref ptTexture127); 
                 if (ptTexture1211.Name == "baby10")
                     ChanegPT(ref ptTexture1210, ref ptTexture1211);
+                return;
             }
             BoundingBox box11 = new BoundingBox(
             new Vector3(Position1211.X, Position1211.Y, 0),
@@ -571,6 +591,7 @@ namespace SlXnaApp1
                     ChanegPT(ref ptTexture1212, ref ptTexture1211);
                 if (ptTexture128.Name == "baby10")
                     ChanegPT(ref ptTexture128, ref ptTexture1211);
+                return;
             }
             BoundingBox box12 = new BoundingBox(
             new Vector3(Position1212.X, Position1212.Y, 0),
@@ -582,6 +603,7 @@ namespace SlXnaApp1
                     ChanegPT(ref ptTexture1211, ref ptTexture1212);
                 if (ptTexture129.Name == "baby10")
                     ChanegPT(ref ptTexture1212, ref ptTexture129);
+                return;
             }
             BoundingBox box11c = new BoundingBox(
               new Vector3(Position11.X, Position11.Y, 0),
