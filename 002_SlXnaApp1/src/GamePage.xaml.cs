@@ -150,7 +150,7 @@ namespace SlXnaApp1
             RunCount = 0;
             LevesCount = 1;
             ChanegPT(ref ptTexture7, ref ptTexture10);//初始化各个位置下得到的位置
-            ChanegPT(ref ptTexture121, ref ptTexture124);
+            ChanegPT(ref ptTexture1211, ref ptTexture1212);
           
             for (int i = 1; i < 5; i++)
             {
