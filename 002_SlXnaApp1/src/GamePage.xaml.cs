@@ -52,6 +52,7 @@ namespace SlXnaApp1
         int RunCount;//计数
         int LevesCount;//关数
         float Timef;//计时
+        Random rnd = new Random();
         SpriteFont font, fonttext;
         KeyboardState currentKeyboardState;
         KeyboardState previousKeyboardState;
@@ -243,7 +244,6 @@ namespace SlXnaApp1
         /// <param name="nextnum">出现位置的范围nextnum~9</param>
         void ShowPic_onTime(int nextnum)
         {
-            Random rnd = new Random();
             int num = rnd.Next(nextnum, 10);
             switch (num)
             {
@@ -260,7 +260,6 @@ namespace SlXnaApp1
         }
         void ShowPic_onTime12(int nextnum)
         {
-            Random rnd = new Random();
             int num = rnd.Next(nextnum, 10);
             switch (num)
             {
