@@ -168,7 +168,7 @@ namespace Microsoft.Xna.Framework.Graphics
     {
     }
 
-    public class SpriteBatch
+    public class SpriteBatch : IDisposable
     {
         readonly GraphicsDevice device;
         readonly List<string> batch = new List<string>();
@@ -196,6 +196,11 @@ namespace Microsoft.Xna.Framework.Graphics
         public void End()
         {
             device.Frame.AddRange(batch);
+        }
+
+        public void Dispose()
+        {
+            batch.Clear();
         }
     }
 }

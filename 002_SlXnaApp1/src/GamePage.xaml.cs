@@ -170,6 +170,7 @@ namespace SlXnaApp1
         {
             timer.Stop();
             SharedGraphicsDeviceManager.Current.GraphicsDevice.SetSharingMode(false);
+            spriteBatch.Dispose();
 
             base.OnNavigatedFrom(e);
         }
@@ -429,6 +430,8 @@ namespace SlXnaApp1
                 {
                     ShowPic_onTime(i);
                 }
+                RunCount = 0;
+                Timef = 0;
             }
           
         }
