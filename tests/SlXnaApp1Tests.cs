@@ -37,7 +37,7 @@ namespace Tests
 
         static string Tap(int cell)
         {
-            return "tap " + ((cell - 1) % 3 * 160 + 80) + " " + ((cell - 1) / 3 * 160 + 80);
+            return Tap(cell, cell, 0);
         }
 
         /// <summary>A tap in the cell, that many pixels from its centre towards the cell beside it.</summary>
