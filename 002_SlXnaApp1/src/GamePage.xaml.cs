@@ -150,8 +150,8 @@ namespace SlXnaApp1
             ptTexture1212.Name = "baby10";
             RunCount = 0;
             LevesCount = 1;
-            ChanegPT(ref ptTexture7, ref ptTexture10);//初始化各个位置下得到的位置
-            ChanegPT(ref ptTexture1211, ref ptTexture1212);
+            ChangePT(ref ptTexture7, ref ptTexture10);//初始化各个位置下得到的位置
+            ChangePT(ref ptTexture1211, ref ptTexture1212);
           
             for (int i = 1; i < 5; i++)
             {
@@ -214,7 +214,7 @@ namespace SlXnaApp1
             {  
                 MessageBox.Show("恭喜你过关"); 
               
-                ChanegPT(ref ptTexture7, ref ptTexture10);//初始化各个位置下得到的位置
+                ChangePT(ref ptTexture7, ref ptTexture10);//初始化各个位置下得到的位置
                 LevesCount = 2;
             }
         }
@@ -229,7 +229,7 @@ namespace SlXnaApp1
                 && ptTexture1211.Name == "baby1211")
             { 
                 MessageBox.Show("恭喜你过关"); 
-                ChanegPT(ref ptTexture1211, ref ptTexture1212);//初始化各个位置下得到的位置
+                ChangePT(ref ptTexture1211, ref ptTexture1212);//初始化各个位置下得到的位置
                 for (int i = 1; i < 5; i++)
                 {
                     ShowPic_onTime(i);//初始化各位置得到的素材
@@ -248,15 +248,15 @@ namespace SlXnaApp1
             int num = rnd.Next(nextnum, 10);
             switch (num)
             {
-                case 1: ChanegPT(ref ptTexture1, ref ptTexture9); break;
-                case 2: ChanegPT(ref ptTexture2, ref ptTexture8); break;
-                case 3: ChanegPT(ref ptTexture3, ref ptTexture7); break;
-                case 4: ChanegPT(ref ptTexture4, ref ptTexture6); break;
-                case 5: ChanegPT(ref ptTexture5, ref ptTexture8); break;
-                case 6: ChanegPT(ref ptTexture6, ref ptTexture4); break;
-                case 7: ChanegPT(ref ptTexture7, ref ptTexture3); break;
-                case 8: ChanegPT(ref ptTexture8, ref ptTexture2); break;
-                case 9: ChanegPT(ref ptTexture9, ref ptTexture1); break;
+                case 1: ChangePT(ref ptTexture1, ref ptTexture9); break;
+                case 2: ChangePT(ref ptTexture2, ref ptTexture8); break;
+                case 3: ChangePT(ref ptTexture3, ref ptTexture7); break;
+                case 4: ChangePT(ref ptTexture4, ref ptTexture6); break;
+                case 5: ChangePT(ref ptTexture5, ref ptTexture8); break;
+                case 6: ChangePT(ref ptTexture6, ref ptTexture4); break;
+                case 7: ChangePT(ref ptTexture7, ref ptTexture3); break;
+                case 8: ChangePT(ref ptTexture8, ref ptTexture2); break;
+                case 9: ChangePT(ref ptTexture9, ref ptTexture1); break;
             }
         }
         void ShowPic_onTime12(int nextnum)
@@ -264,18 +264,18 @@ namespace SlXnaApp1
             int num = rnd.Next(nextnum, 10);
             switch (num)
             {
-                case 1: ChanegPT(ref ptTexture121, ref ptTexture129); break;
-                case 2: ChanegPT(ref ptTexture122, ref ptTexture128); break;
-                case 3: ChanegPT(ref ptTexture123, ref ptTexture127); break;
-                case 4: ChanegPT(ref ptTexture124, ref ptTexture126); break;
-                case 5: ChanegPT(ref ptTexture125, ref ptTexture128); break;
-                case 6: ChanegPT(ref ptTexture126, ref ptTexture127); break;
-                case 7: ChanegPT(ref ptTexture127, ref ptTexture1210); break;
-                case 8: ChanegPT(ref ptTexture128, ref ptTexture1211); break;
-                case 9: ChanegPT(ref ptTexture129, ref ptTexture1212); break;
+                case 1: ChangePT(ref ptTexture121, ref ptTexture129); break;
+                case 2: ChangePT(ref ptTexture122, ref ptTexture128); break;
+                case 3: ChangePT(ref ptTexture123, ref ptTexture127); break;
+                case 4: ChangePT(ref ptTexture124, ref ptTexture126); break;
+                case 5: ChangePT(ref ptTexture125, ref ptTexture128); break;
+                case 6: ChangePT(ref ptTexture126, ref ptTexture127); break;
+                case 7: ChangePT(ref ptTexture127, ref ptTexture1210); break;
+                case 8: ChangePT(ref ptTexture128, ref ptTexture1211); break;
+                case 9: ChangePT(ref ptTexture129, ref ptTexture1212); break;
             }
         }
-        void ChanegPT(ref Texture2D pt1, ref Texture2D pt2)
+        void ChangePT(ref Texture2D pt1, ref Texture2D pt2)
         {
             ptTexture = pt1;
             pt1 = pt2;
@@ -296,9 +296,9 @@ namespace SlXnaApp1
             {
                 RunCount++;
                 if (ptTexture2.Name == "baby10")
-                    ChanegPT(ref ptTexture1, ref ptTexture2);
+                    ChangePT(ref ptTexture1, ref ptTexture2);
                 if (ptTexture4.Name == "baby10")
-                    ChanegPT(ref ptTexture1, ref ptTexture4);
+                    ChangePT(ref ptTexture1, ref ptTexture4);
                 return;
             }
             BoundingBox box2 = new BoundingBox(
@@ -308,11 +308,11 @@ namespace SlXnaApp1
             {
                 RunCount++;
                 if (ptTexture1.Name == "baby10")
-                    ChanegPT(ref ptTexture2, ref ptTexture1);
+                    ChangePT(ref ptTexture2, ref ptTexture1);
                 if (ptTexture3.Name == "baby10")
-                    ChanegPT(ref ptTexture2, ref ptTexture3);
+                    ChangePT(ref ptTexture2, ref ptTexture3);
                 if (ptTexture5.Name == "baby10")
-                    ChanegPT(ref ptTexture2, ref ptTexture5);
+                    ChangePT(ref ptTexture2, ref ptTexture5);
                 return;
             }
             BoundingBox box3 = new BoundingBox(
@@ -322,9 +322,9 @@ namespace SlXnaApp1
             {
                 RunCount++;
                 if (ptTexture2.Name == "baby10")
-                    ChanegPT(ref ptTexture3, ref ptTexture2);
+                    ChangePT(ref ptTexture3, ref ptTexture2);
                 if (ptTexture6.Name == "baby10")
-                    ChanegPT(ref ptTexture3, ref ptTexture6);
+                    ChangePT(ref ptTexture3, ref ptTexture6);
                 return;
             }
             BoundingBox box4 = new BoundingBox(
@@ -334,11 +334,11 @@ namespace SlXnaApp1
             {
                 RunCount++;
                 if (ptTexture1.Name == "baby10")
-                    ChanegPT(ref ptTexture4, ref ptTexture1);
+                    ChangePT(ref ptTexture4, ref ptTexture1);
                 if (ptTexture5.Name == "baby10")
-                    ChanegPT(ref ptTexture4, ref ptTexture5);
+                    ChangePT(ref ptTexture4, ref ptTexture5);
                 if (ptTexture7.Name == "baby10")
-                    ChanegPT(ref ptTexture4, ref ptTexture7);
+                    ChangePT(ref ptTexture4, ref ptTexture7);
                 return;
             }
             BoundingBox box5 = new BoundingBox(
@@ -348,13 +348,13 @@ namespace SlXnaApp1
             {
                 RunCount++;
                 if (ptTexture2.Name == "baby10")
-                    ChanegPT(ref ptTexture5, ref ptTexture2);
+                    ChangePT(ref ptTexture5, ref ptTexture2);
                 if (ptTexture4.Name == "baby10")
-                    ChanegPT(ref ptTexture5, ref ptTexture4);
+                    ChangePT(ref ptTexture5, ref ptTexture4);
                 if (ptTexture6.Name == "baby10")
-                    ChanegPT(ref ptTexture5, ref ptTexture6);
+                    ChangePT(ref ptTexture5, ref ptTexture6);
                 if (ptTexture8.Name == "baby10")
-                    ChanegPT(ref ptTexture5, ref ptTexture8);
+                    ChangePT(ref ptTexture5, ref ptTexture8);
                 return;
             }
             BoundingBox box6 = new BoundingBox(
@@ -364,11 +364,11 @@ namespace SlXnaApp1
             {
                 RunCount++;
                 if (ptTexture3.Name == "baby10")
-                    ChanegPT(ref ptTexture6, ref ptTexture3);
+                    ChangePT(ref ptTexture6, ref ptTexture3);
                 if (ptTexture5.Name == "baby10")
-                    ChanegPT(ref ptTexture6, ref ptTexture5);
+                    ChangePT(ref ptTexture6, ref ptTexture5);
                 if (ptTexture9.Name == "baby10")
-                    ChanegPT(ref ptTexture6, ref ptTexture9);
+                    ChangePT(ref ptTexture6, ref ptTexture9);
                 return;
             }
             BoundingBox box7 = new BoundingBox(
@@ -378,11 +378,11 @@ namespace SlXnaApp1
             {
                 RunCount++;
                 if (ptTexture4.Name == "baby10")
-                    ChanegPT(ref ptTexture7, ref ptTexture4);
+                    ChangePT(ref ptTexture7, ref ptTexture4);
                 if (ptTexture8.Name == "baby10")
-                    ChanegPT(ref ptTexture7, ref ptTexture8);
+                    ChangePT(ref ptTexture7, ref ptTexture8);
                 if (ptTexture10.Name == "baby10")
-                    ChanegPT(ref ptTexture7, ref ptTexture10);
+                    ChangePT(ref ptTexture7, ref ptTexture10);
                 return;
             }
             BoundingBox box8 = new BoundingBox(
@@ -392,11 +392,11 @@ namespace SlXnaApp1
             {
                 RunCount++;
                 if (ptTexture7.Name == "baby10")
-                    ChanegPT(ref ptTexture8, ref ptTexture7);
+                    ChangePT(ref ptTexture8, ref ptTexture7);
                 if (ptTexture5.Name == "baby10")
-                    ChanegPT(ref ptTexture8, ref ptTexture5);
+                    ChangePT(ref ptTexture8, ref ptTexture5);
                 if (ptTexture9.Name == "baby10")
-                    ChanegPT(ref ptTexture8, ref ptTexture9);
+                    ChangePT(ref ptTexture8, ref ptTexture9);
                 return;
             }
             BoundingBox box9 = new BoundingBox(
@@ -406,9 +406,9 @@ namespace SlXnaApp1
             {
                 RunCount++;
                 if (ptTexture8.Name == "baby10")
-                    ChanegPT(ref ptTexture9, ref ptTexture8);
+                    ChangePT(ref ptTexture9, ref ptTexture8);
                 if (ptTexture6.Name == "baby10")
-                    ChanegPT(ref ptTexture9, ref ptTexture6);
+                    ChangePT(ref ptTexture9, ref ptTexture6);
                 return;
             }
             BoundingBox box10 = new BoundingBox(
@@ -418,7 +418,7 @@ namespace SlXnaApp1
             {
                 RunCount++;
                 if (ptTexture7.Name == "baby10")
-                   ChanegPT(ref ptTexture10, ref ptTexture7);
+                   ChangePT(ref ptTexture10, ref ptTexture7);
                 return;
             }
             BoundingBox box11 = new BoundingBox(
@@ -450,9 +450,9 @@ namespace SlXnaApp1
             {
                 RunCount++;
                 if (ptTexture122.Name == "baby10")
-                    ChanegPT(ref ptTexture121, ref ptTexture122);
+                    ChangePT(ref ptTexture121, ref ptTexture122);
                 if (ptTexture124.Name == "baby10")
-                    ChanegPT(ref ptTexture121, ref ptTexture124);
+                    ChangePT(ref ptTexture121, ref ptTexture124);
                 return;
             }
             BoundingBox box2 = new BoundingBox(
@@ -462,11 +462,11 @@ namespace SlXnaApp1
             {
                 RunCount++;
                 if (ptTexture121.Name == "baby10")
-                    ChanegPT(ref ptTexture122, ref ptTexture121);
+                    ChangePT(ref ptTexture122, ref ptTexture121);
                 if (ptTexture123.Name == "baby10")
-                    ChanegPT(ref ptTexture122, ref ptTexture123);
+                    ChangePT(ref ptTexture122, ref ptTexture123);
                 if (ptTexture125.Name == "baby10")
-                    ChanegPT(ref ptTexture122, ref ptTexture125);
+                    ChangePT(ref ptTexture122, ref ptTexture125);
                 return;
             }
             BoundingBox box3 = new BoundingBox(
@@ -476,9 +476,9 @@ namespace SlXnaApp1
             {
                 RunCount++;
                 if (ptTexture122.Name == "baby10")
-                    ChanegPT(ref ptTexture123, ref ptTexture122);
+                    ChangePT(ref ptTexture123, ref ptTexture122);
                 if (ptTexture126.Name == "baby10")
-                    ChanegPT(ref ptTexture123, ref ptTexture126);
+                    ChangePT(ref ptTexture123, ref ptTexture126);
                 return;
             }
             BoundingBox box4 = new BoundingBox(
@@ -488,11 +488,11 @@ namespace SlXnaApp1
             {
                 RunCount++;
                 if (ptTexture121.Name == "baby10")
-                    ChanegPT(ref ptTexture124, ref ptTexture121);
+                    ChangePT(ref ptTexture124, ref ptTexture121);
                 if (ptTexture125.Name == "baby10")
-                    ChanegPT(ref ptTexture124, ref ptTexture125);
+                    ChangePT(ref ptTexture124, ref ptTexture125);
                 if (ptTexture127.Name == "baby10")
-                    ChanegPT(ref ptTexture124, ref ptTexture127);
+                    ChangePT(ref ptTexture124, ref ptTexture127);
                 return;
             }
             BoundingBox box5 = new BoundingBox(
@@ -502,13 +502,13 @@ namespace SlXnaApp1
             {
                 RunCount++;
                 if (ptTexture122.Name == "baby10")
-                    ChanegPT(ref ptTexture125, ref ptTexture122);
+                    ChangePT(ref ptTexture125, ref ptTexture122);
                 if (ptTexture124.Name == "baby10")
-                    ChanegPT(ref ptTexture125, ref ptTexture124);
+                    ChangePT(ref ptTexture125, ref ptTexture124);
                 if (ptTexture126.Name == "baby10")
-                    ChanegPT(ref ptTexture125, ref ptTexture126);
+                    ChangePT(ref ptTexture125, ref ptTexture126);
                 if (ptTexture128.Name == "baby10")
-                    ChanegPT(ref ptTexture125, ref ptTexture128);
+                    ChangePT(ref ptTexture125, ref ptTexture128);
                 return;
             }
             BoundingBox box6 = new BoundingBox(
@@ -518,11 +518,11 @@ namespace SlXnaApp1
             {
                 RunCount++;
                 if (ptTexture123.Name == "baby10")
-                    ChanegPT(ref ptTexture126, ref ptTexture123);
+                    ChangePT(ref ptTexture126, ref ptTexture123);
                 if (ptTexture125.Name == "baby10")
-                    ChanegPT(ref ptTexture126, ref ptTexture125);
+                    ChangePT(ref ptTexture126, ref ptTexture125);
                 if (ptTexture129.Name == "baby10")
-                    ChanegPT(ref ptTexture126, ref ptTexture129);
+                    ChangePT(ref ptTexture126, ref ptTexture129);
                 return;
             }
             BoundingBox box7 = new BoundingBox(
@@ -532,11 +532,11 @@ namespace SlXnaApp1
             {
                 RunCount++;
                 if (ptTexture124.Name == "baby10")
-                    ChanegPT(ref ptTexture127, ref ptTexture124);
+                    ChangePT(ref ptTexture127, ref ptTexture124);
                 if (ptTexture128.Name == "baby10")
-                    ChanegPT(ref ptTexture127, ref ptTexture128);
+                    ChangePT(ref ptTexture127, ref ptTexture128);
                 if (ptTexture1210.Name == "baby10")
-                    ChanegPT(ref ptTexture127, ref ptTexture1210);
+                    ChangePT(ref ptTexture127, ref ptTexture1210);
                 return;
             }
             BoundingBox box8 = new BoundingBox(
@@ -546,13 +546,13 @@ namespace SlXnaApp1
             {
                 RunCount++;
                 if (ptTexture127.Name == "baby10")
-                    ChanegPT(ref ptTexture128, ref ptTexture127);
+                    ChangePT(ref ptTexture128, ref ptTexture127);
                 if (ptTexture125.Name == "baby10")
-                    ChanegPT(ref ptTexture128, ref ptTexture125);
+                    ChangePT(ref ptTexture128, ref ptTexture125);
                 if (ptTexture129.Name == "baby10")
-                    ChanegPT(ref ptTexture128, ref ptTexture129);
+                    ChangePT(ref ptTexture128, ref ptTexture129);
                 if (ptTexture1211.Name == "baby10")
-                    ChanegPT(ref ptTexture128, ref ptTexture1211);
+                    ChangePT(ref ptTexture128, ref ptTexture1211);
                 return;
             }
             BoundingBox box9 = new BoundingBox(
@@ -562,11 +562,11 @@ namespace SlXnaApp1
             {
                 RunCount++;
                 if (ptTexture128.Name == "baby10")
-                    ChanegPT(ref ptTexture129, ref ptTexture128);
+                    ChangePT(ref ptTexture129, ref ptTexture128);
                 if (ptTexture126.Name == "baby10")
-                    ChanegPT(ref ptTexture129, ref ptTexture126);
+                    ChangePT(ref ptTexture129, ref ptTexture126);
                 if (ptTexture1212.Name == "baby10")
-                    ChanegPT(ref ptTexture129, ref ptTexture1212);
+                    ChangePT(ref ptTexture129, ref ptTexture1212);
                 return;
             }
             BoundingBox box10 = new BoundingBox(
@@ -576,9 +576,9 @@ namespace SlXnaApp1
             {
                 RunCount++;
                 if (ptTexture127.Name == "baby10")
-                    ChanegPT(ref ptTexture1210, ref ptTexture127); 
+                    ChangePT(ref ptTexture1210, ref ptTexture127); 
                 if (ptTexture1211.Name == "baby10")
-                    ChanegPT(ref ptTexture1210, ref ptTexture1211);
+                    ChangePT(ref ptTexture1210, ref ptTexture1211);
                 return;
             }
             BoundingBox box11 = new BoundingBox(
@@ -588,11 +588,11 @@ namespace SlXnaApp1
             {
                 RunCount++;
                 if (ptTexture1210.Name == "baby10")
-                    ChanegPT(ref ptTexture1210, ref ptTexture1211);
+                    ChangePT(ref ptTexture1210, ref ptTexture1211);
                 if (ptTexture1212.Name == "baby10")
-                    ChanegPT(ref ptTexture1212, ref ptTexture1211);
+                    ChangePT(ref ptTexture1212, ref ptTexture1211);
                 if (ptTexture128.Name == "baby10")
-                    ChanegPT(ref ptTexture128, ref ptTexture1211);
+                    ChangePT(ref ptTexture128, ref ptTexture1211);
                 return;
             }
             BoundingBox box12 = new BoundingBox(
@@ -602,9 +602,9 @@ namespace SlXnaApp1
             {
                 RunCount++;
                 if (ptTexture1211.Name == "baby10")
-                    ChanegPT(ref ptTexture1211, ref ptTexture1212);
+                    ChangePT(ref ptTexture1211, ref ptTexture1212);
                 if (ptTexture129.Name == "baby10")
-                    ChanegPT(ref ptTexture1212, ref ptTexture129);
+                    ChangePT(ref ptTexture1212, ref ptTexture129);
                 return;
             }
             BoundingBox box11c = new BoundingBox(
