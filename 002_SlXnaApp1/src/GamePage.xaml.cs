@@ -48,9 +48,9 @@ namespace SlXnaApp1
         Texture2D ptTexture1211;
         Texture2D ptTexture1212;
         Texture2D newgameT2D;//新游戏
-        Texture2D gaemtextT2D;//游戏循环
+        Texture2D gametextT2D;//游戏循环
         int RunCount;//计数
-        int LevesCount;//关数
+        int Level;//关数
         float Timef;//计时
         Random rnd = new Random();
         SpriteFont font, fonttext;
@@ -124,7 +124,7 @@ namespace SlXnaApp1
             ptTexture1211 = contentManager.Load<Texture2D>("baby1211");
             ptTexture1212 = contentManager.Load<Texture2D>("baby10");
             newgameT2D = contentManager.Load<Texture2D>("newgame");
-            gaemtextT2D = contentManager.Load<Texture2D>("gametext"); 
+            gametextT2D = contentManager.Load<Texture2D>("gametext"); 
             ptTexture0.Name = "baby00";
             ptTexture1.Name = "baby01";
             ptTexture2.Name = "baby02";
@@ -149,7 +149,7 @@ namespace SlXnaApp1
             ptTexture1211.Name = "baby1211";
             ptTexture1212.Name = "baby10";
             RunCount = 0;
-            LevesCount = 1;
+            Level = 1;
             ChangePT(ref ptTexture7, ref ptTexture10);//初始化各个位置下得到的位置
             ChangePT(ref ptTexture1211, ref ptTexture1212);
           
@@ -189,7 +189,7 @@ namespace SlXnaApp1
                 switch (gesture.GestureType)
                 {
                     case GestureType.Tap:
-                        switch (LevesCount)
+                        switch (Level)
                         {
                             case 1: CheckForTouchCollision(gesture.Position); break;//gamepage9
                             case 2: CheckForTouchCollision12(gesture.Position); break;//gamepage12   
@@ -201,7 +201,7 @@ namespace SlXnaApp1
                 }
             }            
             // Update game logic
-            switch (LevesCount)
+            switch (Level)
             {
                 case 1: IsGameOver9(); break;//gamepage9
                 case 2: IsGameOver12(); break;//gamepage12
@@ -215,7 +215,7 @@ namespace SlXnaApp1
                 MessageBox.Show("恭喜你过关"); 
               
                 ChangePT(ref ptTexture7, ref ptTexture10);//初始化各个位置下得到的位置
-                LevesCount = 2;
+                Level = 2;
             }
         }
         void IsGameOver12()
@@ -234,7 +234,7 @@ namespace SlXnaApp1
                 {
                     ShowPic_onTime(i);//初始化各位置得到的素材
                 }
-                LevesCount = 1;
+                Level = 1;
                 RunCount = 0;
                 Timef = 0;
             }
@@ -633,7 +633,7 @@ namespace SlXnaApp1
             spriteBatch.DrawString(font, "7", Position7, Microsoft.Xna.Framework.Color.White);
             spriteBatch.DrawString(font, "8", Position8, Microsoft.Xna.Framework.Color.White);
             spriteBatch.DrawString(font, "9", Position9, Microsoft.Xna.Framework.Color.White);
-            switch (LevesCount)
+            switch (Level)
             {
                 case 1:
                     spriteBatch.Draw(ptTexture1, Position1, Microsoft.Xna.Framework.Color.White);
@@ -669,7 +669,7 @@ namespace SlXnaApp1
             }
           
             spriteBatch.Draw(newgameT2D, Position11, Microsoft.Xna.Framework.Color.White);
-            spriteBatch.Draw(gaemtextT2D, Position12, Microsoft.Xna.Framework.Color.White);
+            spriteBatch.Draw(gametextT2D, Position12, Microsoft.Xna.Framework.Color.White);
             spriteBatch.DrawString(fonttext, string.Format("{0}", RunCount), new Vector2(Position12.X + 100f, Position12.Y + 10f), Microsoft.Xna.Framework.Color.Blue);
             spriteBatch.DrawString(fonttext, string.Format("{0}S", (int)Timef), new Vector2(Position12.X + 30f, Position12.Y + 100f), Microsoft.Xna.Framework.Color.Blue);
             spriteBatch.End();
