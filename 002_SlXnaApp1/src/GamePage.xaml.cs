@@ -581,10 +581,10 @@ namespace SlXnaApp1
                     ChangePT(ref ptTexture1210, ref ptTexture1211);
                 return;
             }
-            BoundingBox box11 = new BoundingBox(
+            BoundingBox box1211 = new BoundingBox(
             new Vector3(Position1211.X, Position1211.Y, 0),
             new Vector3(Position1211.X + 160, Position1211.Y + 160, 0));
-            if (box11.Intersects(touchTap))
+            if (box1211.Intersects(touchTap))
             {
                 RunCount++;
                 if (ptTexture1210.Name == "baby10")
@@ -595,10 +595,10 @@ namespace SlXnaApp1
                     ChangePT(ref ptTexture128, ref ptTexture1211);
                 return;
             }
-            BoundingBox box12 = new BoundingBox(
+            BoundingBox box1212 = new BoundingBox(
             new Vector3(Position1212.X, Position1212.Y, 0),
             new Vector3(Position1212.X + 160, Position1212.Y + 160, 0));
-            if (box12.Intersects(touchTap))
+            if (box1212.Intersects(touchTap))
             {
                 RunCount++;
                 if (ptTexture1211.Name == "baby10")
@@ -607,10 +607,10 @@ namespace SlXnaApp1
                     ChangePT(ref ptTexture1212, ref ptTexture129);
                 return;
             }
-            BoundingBox box11c = new BoundingBox(
+            BoundingBox box11 = new BoundingBox(
               new Vector3(Position11.X, Position11.Y, 0),
               new Vector3(Position11.X + 160, Position11.Y + 160, 0));
-            if (box11c.Intersects(touchTap))
+            if (box11.Intersects(touchTap))
             {
                 for (int i = 1; i < 5; i++)
                 {
