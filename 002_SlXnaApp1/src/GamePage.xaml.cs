@@ -245,8 +245,7 @@ namespace SlXnaApp1
         /// <param name="nextnum">出现位置的范围nextnum~9</param>
         void ShowPic_onTime(int nextnum)
         {
-            int num = rnd.Next(nextnum, 10);
-            switch (num)
+            switch (rnd.Next(nextnum, 10))
             {
                 case 1: ChangePT(ref ptTexture1, ref ptTexture9); break;
                 case 2: ChangePT(ref ptTexture2, ref ptTexture8); break;
@@ -261,8 +260,7 @@ namespace SlXnaApp1
         }
         void ShowPic_onTime12(int nextnum)
         {
-            int num = rnd.Next(nextnum, 10);
-            switch (num)
+            switch (rnd.Next(nextnum, 10))
             {
                 case 1: ChangePT(ref ptTexture121, ref ptTexture129); break;
                 case 2: ChangePT(ref ptTexture122, ref ptTexture128); break;
